@@ -223,11 +223,12 @@ namespace ItemValue
         private void button1_Click(object sender, System.EventArgs e)
         {
             int tok = 0;
-            while (tok < textBox1.Text.Length)
+            string input = textBox1.Text.Replace("\r\n", "\n").Replace("\n", "\r\n");
+            while (tok < input.Length)
             {
-                int index = textBox1.Text.IndexOf("\r\n\r\n", tok);
-                if (index < 0) index = textBox1.Text.Length;
-                string text = textBox1.Text.Substring(tok, index - tok);
+                int index = input.IndexOf("\r\n\r\n", tok);
+                if (index < 0) index = input.Length;
+                string text = input.Substring(tok, index - tok);
                 Item item = new Item(text);
                 ListViewItem lvi = this.listView2.Items.Add(item.name);
                 double avFactor = 0.55;
