@@ -58,9 +58,9 @@ namespace ItemValue
             if (isOfClass(new string[] { "CLR", "DRU", "MAG", "NEC", "WIZ", "PAL", "SHD", "RNG" }))
                 skillmod = Math.Max(skillmod, getSkillMod("Evocation"));
             if(isOfClass(new string[] { "DRU", "SHM", "ENC", "MAG", "NEC", "SHD", "BST", "RNG" })) 
-                skillmod = Math.Max(skillmod, getSkillMod("Evocation"));
+                skillmod = Math.Max(skillmod, getSkillMod("Conjuration"));
             if(isOfClass(new string[] { "CLR", "DRU", "SHM"})) 
-                skillmod = Math.Max(skillmod, getSkillMod("Evocation"));
+                skillmod = Math.Max(skillmod, getSkillMod("Abjuration"));
             
             atk += getEffect("Vengeance") * 5;
             manaregen += getEffect("Flowing Thought");

@@ -53,6 +53,8 @@ namespace ItemValue.Tests
             Assert.Equal(0.5, cleric.getCasterScore(), 10);
             Assert.Equal(12, Of("Skill Mod: Alteration: 12 %", "ENC").skillmod);
             Assert.Equal(0, Of("Skill Mod: Evocation: +5 %", "WAR").skillmod);
+            Assert.Equal(8, Of("Skill Mod: Conjuration: +8 %", "MAG").skillmod);
+            Assert.Equal(6, Of("Skill Mod: Abjuration: +6 %", "SHM").skillmod);
         }
 
         [Fact]
