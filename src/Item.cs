@@ -156,7 +156,7 @@ namespace ItemValue
             {
                 string str = text.Substring(index + name.Length + 2);
                 if (str[0] == '+') str = str.Substring(1);
-                int end = 0;
+                int end = str[0] == '-' ? 1 : 0;
                 for (; str[end] >= '0' && str[end] <= '9'; end++) ;
                 str = str.Substring(0, end);
                 return int.Parse(str);

@@ -19,6 +19,7 @@ namespace ItemValue.Tests
                 new[] { item.ac, item.strength, item.stamina, item.hp, item.mana, item.intelligence, item.wisdom });
             Assert.Equal(new[] { 20, 3, 4, 5, 6 }, new[] { item.fr, item.cr, item.mr, item.pr, item.dr });
             Assert.Equal(1.9, item.getResistsScore(), 10);
+            Assert.Equal(-5, Of("STR: -5 STA: +10", "ALL").strength);
         }
 
         [Fact]
