@@ -25,6 +25,7 @@ namespace ItemValue
 
         public Item(string text)
         {
+            text += "\r\n"; // a pasted block's last line has no line break of its own
             this.text = text;
             name = text.Substring(0, text.IndexOf("\r\n"));
 
@@ -98,6 +99,7 @@ namespace ItemValue
         }
 
         public string getClasses() {
+            if (text.IndexOf("Class: ") < 0) return "";
             string clses = text.Substring(text.IndexOf("Class: ") + 7);
             return clses.Substring(0, clses.IndexOf("\r\n"));
         }

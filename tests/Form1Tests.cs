@@ -60,6 +60,14 @@ namespace ItemValue.Tests
         }
 
         [Fact]
+        public void RatesOneLineItemsAndStatsOnTheLastLine()
+        {
+            using (var form = Rate("Gem\n\nShield\nClass: WAR\nAC: 20\n"))
+                Assert.Equal(new[] { "Gem - 0", "Shield - 0.55", "" },
+                    Part<TextBox>(form, "textBox2").Text.Replace("\r\n", "\n").Split('\n'));
+        }
+
+        [Fact]
         public void EmptyBoxRatesNothing()
         {
             using (var form = Rate(""))
