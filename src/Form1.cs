@@ -226,6 +226,7 @@ namespace ItemValue
             string input = textBox1.Text.Replace("\r\n", "\n").Replace("\n", "\r\n");
             while (tok < input.Length)
             {
+                if (input.IndexOf("\r\n", tok) == tok) { tok += 2; continue; } // skip the blank lines before an item
                 int index = input.IndexOf("\r\n\r\n", tok);
                 if (index < 0) index = input.Length;
                 string text = input.Substring(tok, index - tok);

@@ -60,9 +60,9 @@ namespace ItemValue.Tests
         }
 
         [Fact]
-        public void RatesOneLineItemsAndStatsOnTheLastLine()
+        public void RatesOneLineItemsAndSkipsExtraBlankLines()
         {
-            using (var form = Rate("Gem\n\nShield\nClass: WAR\nAC: 20\n"))
+            using (var form = Rate("\nGem\n\n\n\nShield\nClass: WAR\nAC: 20\n\n\n"))
                 Assert.Equal(new[] { "Gem - 0", "Shield - 0.55", "" },
                     Part<TextBox>(form, "textBox2").Text.Replace("\r\n", "\n").Split('\n'));
         }
