@@ -248,8 +248,8 @@ namespace ItemValue
                 lvi.SubItems.Add("" + Math.Round(avFactor * item.getCasterScore(), 2));
                 lvi.SubItems.Add("" + Math.Round(avFactor * item.getHybridScore(), 2));
                 lvi.SubItems.Add(item.getClasses());
-                textBox2.Text = (String)textBox2.Text + item.name + " - " + Math.Round(avFactor * maxScore, 2) + "\r\n";
-                tok = index + 4; ;
+                textBox2.Text = textBox2.Text + item.name + " - " + Math.Round(avFactor * maxScore, 2) + "\r\n";
+                tok = index + 4;
             }
         }
 
