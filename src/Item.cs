@@ -168,7 +168,7 @@ namespace ItemValue
 
         public double getManaScore()
         {
-            return (Math.Pow(2d, ((double)mana)/100d)-1)*100*0.05;
+            return (Math.Pow(2d, mana/100d)-1)*100*0.05;
         }
 
         public double getHpScore()
@@ -178,22 +178,22 @@ namespace ItemValue
 
         public double getAcScore()
         {
-            return ((double)ac)*0.05;
+            return ac*0.05;
         }
 
         public double getFtScore()
         {
-            return ((double)manaregen)*0.5;
+            return manaregen*0.5;
         }
 
         public double getAtkScore()
         {
-            return ((double)atk )*0.15;
+            return atk*0.15;
         }
 
         public double getStaScore()
         {
-            return ((double)stamina) * 0.1;
+            return stamina * 0.1;
         }
 
         public double getIntWisScore()
